@@ -197,6 +197,8 @@ public class LevelComplete : MonoBehaviour {
 		ADscall();
 		
 		GPlusButtonHandler.Instance.Show();
+
+		EntryAnimation();
 	}
 	
 	/// <summary>
@@ -317,9 +319,8 @@ public class LevelComplete : MonoBehaviour {
 				}		
 				if (Home.GetScreenRect ().Contains (Input.mousePosition)) {
 				}
-                // The first video button reacts only while active; the 2x button has no such check
-                // and is tested last in the chain, so a tap on overlapping areas triggers one
-                // action only.
+                // Both video buttons react only while active; the 2x button is tested last in the
+                // chain, so a tap on overlapping areas triggers one action only.
                 if(WatchVideoBTN.GetScreenRect().Contains(Input.mousePosition) && WatchVideoBTN.gameObject.activeInHierarchy){
 					OnButtonClick(WatchVideoBTN.gameObject);
 					AdsManager.Instance.ShowRewardedVideo(RewardType.Coins);
@@ -341,7 +342,7 @@ public class LevelComplete : MonoBehaviour {
 					SocialButtonEvents.Instance.BtnAct_LikeGame();
 					OnButtonClick(Like.gameObject);
 				}
-				else if(WatchVideoBTN2X.GetScreenRect().Contains(Input.mousePosition)){
+				else if(WatchVideoBTN2X.GetScreenRect().Contains(Input.mousePosition) && WatchVideoBTN2X.gameObject.activeInHierarchy){
 					AdsManager.Instance.ShowRewardedVideo(RewardType.Multiplier);
 					OnButtonClick(WatchVideoBTN2X.gameObject);
 				}

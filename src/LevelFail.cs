@@ -70,6 +70,8 @@ public class LevelFail : MonoBehaviour {
         AdsManager.Instance.SetStatusWithDelay(ReachedPage.LevelFail, AdsManager.Instance.levelFailAdDelay);
 
 		GPlusButtonHandler.Instance.Show();
+
+		EntryAnimation();
 	}
 
 	void ButtonTextureSizer(GUITexture guitextureName, float textureWidth, float textureHeight){
