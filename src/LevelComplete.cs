@@ -259,11 +259,12 @@ public class LevelComplete : MonoBehaviour {
 		if(Input.GetMouseButtonDown(0)){
 			
 			if(showrating){
-				// The rate popup buttons only log; the popup stays open.
 				if(RateMe_Yes.GetScreenRect().Contains(Input.mousePosition)){
+					HideRating();
 					Debug.Log("RateYes");
 				}	
 				if(RateMe_No.GetScreenRect().Contains(Input.mousePosition)){
+					HideRating();
 					Debug.Log("RateNo");
 				}
 			}

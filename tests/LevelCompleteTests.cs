@@ -135,11 +135,15 @@ public class LevelCompleteTests : ScreenTest {
 	[Theory]
 	[InlineData("ShareMe_Yes")]
 	[InlineData("ShareMe_No")]
-	public void EitherShareAnswerHidesTheSharePopup(string answer) {
+	[InlineData("RateMe_Yes")]
+	[InlineData("RateMe_No")]
+	public void EitherAnswerHidesItsPopup(string answer) {
 		var screen = Enter<LevelComplete>();
-		screen.showShare = true;
+		bool rate = answer.StartsWith("Rate");
+		screen.showrating = rate;
+		screen.showShare = !rate;
 		Scene.Tap(Field<GUITexture>(screen, answer));
-		Assert.False(screen.showShare);
-		Assert.False(screen.ShareText.enabled);
+		Assert.False(screen.showrating || screen.showShare);
+		Assert.False((rate ? screen.RateText : screen.ShareText).enabled);
 	}
 }
