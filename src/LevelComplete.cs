@@ -140,7 +140,7 @@ public class LevelComplete : MonoBehaviour {
 
 		// Random.Range(int, int) excludes its upper bound, so the factor is 4 or 5: level 3 gives
 		// 120 or 150.
-		Bonus = CurrentLevel * 10 * Mathf.RoundToInt(Random.Range(4, 6));
+		Bonus = CurrentLevel * 10 * Random.Range(4, 6);
         // Runs on every Start, so each time this screen is entered the level score and bonus are
         // added to the saved total again.
         PlayerPrefs.SetInt("TotalScore", PlayerPrefs.GetInt("TotalScore") + PlayerPrefs.GetInt("LevelScore") + Bonus);
