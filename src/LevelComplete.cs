@@ -350,16 +350,16 @@ public class LevelComplete : MonoBehaviour {
 		}
 	}
 	
-	void GuiTextureSizer(GUITexture guitextureName, float textureWidth, float textureHeight){
+	void GuiTextureSizer(GUITexture guiTexture, float textureWidth, float textureHeight){
 		// Scales a size drawn for a 1280x800 layout to the current screen on both axes: a 640x400
 		// device makes 1280x800 into 640x400.
-		guitextureName.pixelInset = new Rect(0f, 0f, Screen.width * (textureWidth / buildTexPageWidth), Screen.height * (textureHeight / buildTexPageHeight));
+		guiTexture.pixelInset = new Rect(0f, 0f, Screen.width * (textureWidth / buildTexPageWidth), Screen.height * (textureHeight / buildTexPageHeight));
 	}	
 	
-	void ButtonTextureSizer(GUITexture guitextureName, float textureWidth, float textureHeight){
+	void ButtonTextureSizer(GUITexture guiTexture, float textureWidth, float textureHeight){
 		// Buttons use width for both axes so they stay square at any aspect ratio: 106 px on a
 		// 1920-wide screen becomes 159x159.
-		guitextureName.pixelInset = new Rect(0f, 0f, Screen.width * (textureWidth / buildTexPageWidth),Screen.width * (textureHeight / buildTexPageWidth));
+		guiTexture.pixelInset = new Rect(0f, 0f, Screen.width * (textureWidth / buildTexPageWidth),Screen.width * (textureHeight / buildTexPageWidth));
 	}
 
 	void OnDisable(){

@@ -74,10 +74,10 @@ public class LevelFail : MonoBehaviour {
 		EntryAnimation();
 	}
 
-	void ButtonTextureSizer(GUITexture guitextureName, float textureWidth, float textureHeight){
+	void ButtonTextureSizer(GUITexture guiTexture, float textureWidth, float textureHeight){
 		// Both axes scale by width, so the 224x64 video button keeps its proportions rather than
 		// stretching with screen height.
-		guitextureName.pixelInset = new Rect(0f, 0f, Screen.width * (textureWidth / buildTexPageWidth),Screen.width * (textureHeight / buildTexPageWidth));
+		guiTexture.pixelInset = new Rect(0f, 0f, Screen.width * (textureWidth / buildTexPageWidth),Screen.width * (textureHeight / buildTexPageWidth));
 	}
 
 	void EntryAnimation(){
@@ -141,8 +141,8 @@ public class LevelFail : MonoBehaviour {
 		}
 	}
 
-	void GuiTextureSizer(GUITexture guitextureName, float textureWidth, float textureHeight){
-		guitextureName.pixelInset = new Rect(0f, 0f, Screen.width * (textureWidth / buildTexPageWidth), Screen.height * (textureHeight / buildTexPageHeight));
+	void GuiTextureSizer(GUITexture guiTexture, float textureWidth, float textureHeight){
+		guiTexture.pixelInset = new Rect(0f, 0f, Screen.width * (textureWidth / buildTexPageWidth), Screen.height * (textureHeight / buildTexPageHeight));
 	}
 
 	public void UpdateMoney(){
